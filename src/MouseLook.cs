@@ -1,0 +1,56 @@
+using UnityEngine;
+
+[AddComponentMenu("Camera-Control/Mouse Look")]
+public class MouseLook : MonoBehaviour {
+
+	/// <summary>
+	/// MouseX rotates only the yaw. MouseY only pitches, keeping the current yaw. MouseXAndY does
+	/// both.
+	/// </summary>
+	public enum RotationAxes { MouseXAndY = 0, MouseX = 1, MouseY = 2 }
+	public RotationAxes axes = RotationAxes.MouseXAndY;
+	public float sensitivityX = 15f;
+	public float sensitivityY = 15f;
+
+	public float minimumX = -360f;
+	public float maximumX = 360f;
+
+	/// <summary>
+	/// Pitch limits in degrees. Only the Y axis is clamped; yaw wraps freely.
+	/// </summary>
+	public float minimumY = -60f;
+	public float maximumY = 60f;
+	float rotationY = 0f;
+
+	void Update ()
+	{
+		if (axes == RotationAxes.MouseXAndY)
+		{
+			float rotationX = transform.localEulerAngles.y + Input.GetAxis("Mouse X") * sensitivityX;
+			
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
+			
+			// Pitch is negated so that moving the mouse up tilts the view upward.
+			transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0);
+		}
+		else if (axes == RotationAxes.MouseX)
+		{
+			transform.Rotate(0, Input.GetAxis("Mouse X") * sensitivityX, 0);
+		}
+		else
+		{
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
+			
+			transform.localEulerAngles = new Vector3(-rotationY, transform.localEulerAngles.y, 0);
+		}
+	}
+	
+	void Start ()
+	{
+		// Make the rigid body not change rotation
+   		if (rigidbody)
+			rigidbody.freezeRotation = true;
+	}
+}
