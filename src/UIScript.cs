@@ -4,6 +4,7 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 using CyvoTro.InApp;
+using CyvoTro.GooglePlayGameServices;
 
 public class UIScript : MonoBehaviour
 {
@@ -659,6 +660,29 @@ public class UIScript : MonoBehaviour
 				// running it twice gives the same state.
 				_moveTween = transform.DOMove(_settingScreePos,1).OnComplete(SettingsAnimation);
 				_rotateTween = transform.DORotate(_settingScreeRot,1).OnComplete(SettingsAnimation);
+			}
+
+			if(GUI.Button(new Rect(470.0f,0.0f,80.0f,80.0f),string.Empty,_storeButtonGuiStyle))
+			{
+				_guiButtonClicked = true;
+				_moveTween = transform.DOMove(_storeScreePos,1).OnComplete( ()=> { bttnClicked = uiGameStates.StoreStates;});
+				_rotateTween = transform.DORotate(_storeScreeRot,1);
+			}
+
+			// Without sign-in, Login(true) signs in and then shows the leaderboard.
+			if(GUI.Button(new Rect(390.0f,0.0f,80.0f,80.0f),string.Empty,_leaderBoardButtonGuiStyle))
+			{
+				if(GameSocialAdapter.Instance.Authenicated)
+					GPGSMediator.Instance.ShowLeaderBoard();
+				else
+					GameSocialAdapter.Instance.Login(true);
+			}
+
+			if(GUI.Button(new Rect(310.0f,0.0f,80.0f,80.0f),string.Empty,_achivementButtonGuiStyle))
+			{
+				if(!GameSocialAdapter.Instance.Authenicated)
+					GameSocialAdapter.Instance.Login(false);
+				GameSocialAdapter.Instance.ShowAchievementsUI();
 			}
 			break;
 			

@@ -93,6 +93,7 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public Transform transform { get { return _transform; } }
+		public GameObject gameObject { get { return this; } }
 
 		public GameObject(string name)
 		{
