@@ -134,6 +134,14 @@ namespace UnityEngine
 			nextDown = nextUp = false;
 			Input.touchList = nextTouches;
 			nextTouches = new Touch[0];
+			// As on the device, the first touch also works the mouse.
+			if (Input.touchList.Length > 0)
+			{
+				Touch t = Input.touchList[0];
+				Input.mouse = nextMouse = t.position;
+				Input.down |= t.phase == TouchPhase.Began;
+				Input.up |= t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled;
+			}
 			typed = nextTyped;
 			nextTyped = "";
 
