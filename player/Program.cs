@@ -138,7 +138,7 @@ public static class Program
 		StringBuilder text = new StringBuilder();
 		text.AppendLine("level " + Engine.Level);
 		GameControl game = GameControl.SharedInstance;
-		if (game == null)
+		if (game == null || game.car == null)
 			text.AppendLine("menu: " + UIScript.bttnClicked);
 		else
 		{

@@ -129,13 +129,15 @@ public static class Scenes
 		Renderer(Make("road", road), true);
 		Make("scenery", road);
 		Box(Make("CheckPoint" + index, road), 12f, 10f, 1f).gameObject.AddComponent<CheckPoint_Script>();
-		// The tunnels stand high enough that the trains, 5.3 below them, run on the road.
+		// The tunnels stand high enough that the trains, 5.3 below them, run on the road. Their
+		// boxes end a little before the road does, so the car leaves a tunnel before the road
+		// behind it leapfrogs ahead.
 		foreach (string t in new[] { index, tunnel })
 		{
 			GameObject go = Make("Tunnel" + t, road, 0f, 6.3f, 0f);
 			Renderer(go, false);
 			go.AddComponent<TrainCollider>();
-			Box(go, 12f, 10f, 300f).center = new Vector3(0f, -5f, 0f);
+			Box(go, 12f, 10f, 280f).center = new Vector3(0f, -5f, 0f);
 		}
 		GameObject space = Make("zspaceTunnelCollider" + index, road, 0f, 1f, -140f);
 		Box(space, 12f, 6f, 2f).enabled = false;
@@ -182,7 +184,7 @@ public static class Scenes
 		bumper.AddComponent<CarBumperScript>();
 		bumper.AddComponent<AudioSource>();
 		Renderer(Make("Gun 1", car.transform, 0f, 1f, 0f), false);
-		Off(Make("ZopGun", car.transform, 0f, 1f, 1f).AddComponent<GunScript>());
+		Off(Make("ZopGun", car.transform, 0f, 0f, 2f).AddComponent<GunScript>());
 		Renderer(Make("FireEffect", car.transform, 0f, 1f, 2f), false);
 		Renderer(Make("Glove1", car.transform), false);
 		Make("Glove2", car.transform).AddComponent<SkinnedMeshRenderer>().enabled = false;

@@ -1,16 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// On each tunnel of the two roads. While its tunnel shows, the car driving in brings the trains and
-/// maybe the upside-down camera; driving out onto the other road puts that road back.
+/// On each tunnel of the two roads. The car driving in while its tunnel shows brings the trains and
+/// maybe the upside-down camera; driving out of that tunnel onto the other road puts that road back.
 /// </summary>
 public class TrainCollider : MonoBehaviour
 {
 	public static int trainColliderCounter;
+	bool carInTunnel;
 
 	void OnTriggerEnter(Collider other)
 	{
-		if(other.gameObject.name == "Car" && GetComponent<MeshRenderer>().enabled)
+		if(other.gameObject.name != "Car")
+		{
+			return;
+		}
+		carInTunnel = GetComponent<MeshRenderer>().enabled;
+		if(carInTunnel)
 		{
 			trainColliderCounter++;
 			ThirdPersonController.trainMode = true;
@@ -22,8 +28,9 @@ public class TrainCollider : MonoBehaviour
 
 	void OnTriggerExit(Collider other)
 	{
-		if(other.gameObject.name == "Car" && GetComponent<MeshRenderer>().enabled)
+		if(other.gameObject.name == "Car" && carInTunnel)
 		{
+			carInTunnel = false;
 			ThirdPersonController.trainMode = false;
 			Car_Script.trainMode = false;
 			// The car drives onto the other road.
