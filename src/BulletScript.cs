@@ -19,8 +19,6 @@ public class BulletScript : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{	
-		// carsBlasted is static, so each new bullet's Start sets the shared count back to zero.
-		carsBlasted = 0;
 			TopGun = GameObject.Find("ZopGun");
 			fireeffect = GameObject.Find ("FireEffect");
 			effectRendr = fireeffect.GetComponent<MeshRenderer>();

@@ -791,6 +791,7 @@ public class GameControl : MonoBehaviour
                 achivementCounter = 0f;
                 showAcheivementGreen = true;
                 greenCount = 1;
+                PlayerPrefs.SetInt("showAcheivementGreen", greenCount);
             }
         }
         if (RedCar.redCarCount > 50 && !showAcheivementRed)
@@ -2122,6 +2123,7 @@ public class GameControl : MonoBehaviour
 		}
         if (GUI.Button(new Rect(LeanTweenManager.SharedInstance.btnRect[1].x, LeanTweenManager.SharedInstance.btnRect[1].y, 200, 63), "", continueStyle))
         {
+            CancelInvoke("pauseState");
             pauseStatus = false;
             backKeyPress = false;
             pauseKeyPress = false;
@@ -2157,6 +2159,7 @@ public class GameControl : MonoBehaviour
 		
         if (GUI.Button(new Rect(LeanTweenManager.SharedInstance.btnRect[14].x, LeanTweenManager.SharedInstance.btnRect[14].y, 200, 63), "", restartStyle))
         {
+            CancelInvoke("pauseState");
 			AdmobAdapter.Instance.ShowInterstitial();
 			if(!inSpaceLevel)
 			{
@@ -2207,6 +2210,7 @@ public class GameControl : MonoBehaviour
 		
         if (GUI.Button(new Rect(LeanTweenManager.SharedInstance.btnRect[2].x, LeanTweenManager.SharedInstance.btnRect[2].y, 200, 63), "", menuStyle))
         {
+            CancelInvoke("pauseState");
 			AdmobAdapter.Instance.ShowInterstitial();
             pauseStatus=false;
             Time.timeScale = 1.0f;

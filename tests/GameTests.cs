@@ -308,18 +308,6 @@ public class GameTests : Play
 		Until(() => Engine.Level == 0, 10);
 	}
 
-	// Drives, without traffic, until the car is in space.
-	static GameControl ToSpace()
-	{
-		GameControl game = ToRun();
-		Until(() =>
-		{
-			ClearTraffic();
-			return game.inSpaceLevel;
-		}, 200);
-		return game;
-	}
-
 	[Fact]
 	public void G14_SpaceHasAsteroidsAndATimer_AHitOffersARestart_AWinLaysCoins()
 	{

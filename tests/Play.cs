@@ -69,6 +69,18 @@ public abstract class Play : IDisposable
 		return GameControl.SharedInstance;
 	}
 
+	// Drives, without traffic, until the car is in space.
+	protected static GameControl ToSpace()
+	{
+		GameControl game = ToRun();
+		Until(() =>
+		{
+			ClearTraffic();
+			return game.inSpaceLevel;
+		}, 200);
+		return game;
+	}
+
 	protected static void Until(Func<bool> done, float seconds)
 	{
 		for (int i = 0; i < seconds * 60 && !done(); i++)
@@ -86,6 +98,7 @@ public abstract class Play : IDisposable
 	protected static void Press(string what, int nth = 0)
 	{
 		// A sliding popup is pressed once it stands still.
+		Until(() => Engine.Gui.Count(r => r.shows == what) > nth, 1);
 		GUIRecord button = Engine.Gui.Where(r => r.shows == what).ElementAt(nth);
 		for (int i = 0; i < 60; i++)
 		{
