@@ -10,15 +10,13 @@ public class PoliceAnimationPlay : MonoBehaviour
 	public static bool onlyOnce;
 	bool playing;
 
-	void Start()
-	{
-		// A new game scene plays the scene again.
-		animationPlay = false;
-		onlyOnce = false;
-	}
-
 	void Update()
 	{
+		// Once the car is back on the road (a new run or a revive), the next crash brings the police again.
+		if(GameControl.Button_Clicked == GameControl.Game_States.ActualIngame_State)
+		{
+			onlyOnce = false;
+		}
 		if(animationPlay && !onlyOnce)
 		{
 			onlyOnce = true;
