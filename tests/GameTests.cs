@@ -144,10 +144,7 @@ public class GameTests : Play
 	public void G7_TheHelicopterFlies10s_SteersByTilt_ThenBlinks()
 	{
 		ToRun();
-		ClearTraffic();
-		GameObject powerUp = LayPowerUp("Car_Group2", "HelicopterPowerUp");
-		DriveTo(powerUp.transform.position.x, powerUp.transform.position.z);
-		Engine.Frame();
+		PickUp("Car_Group2", "HelicopterPowerUp");
 		Assert.True(Car_Script.helicopterMode);
 		Assert.Equal(1, PlayerPrefs.GetInt("helicopterDetail"));
 		Engine.Wait(4f);
@@ -172,10 +169,7 @@ public class GameTests : Play
 	public void G8_TheGunBlastsCarsIntoTenCoinsFor10s()
 	{
 		ToRun();
-		ClearTraffic();
-		GameObject powerUp = LayPowerUp("Car_Group3", "GunPowerUp");
-		DriveTo(powerUp.transform.position.x, powerUp.transform.position.z);
-		Engine.Frame();
+		PickUp("Car_Group3", "GunPowerUp");
 		Assert.True(Car_Script.gunMode && GameObject.Find("Gun 1").GetComponent<MeshRenderer>().enabled);
 		int coins = GameObject.FindGameObjectsWithTag("coins").Length;
 		Lay("Car_Group1", 200f);
@@ -190,10 +184,7 @@ public class GameTests : Play
 	public void G9_TheGlovesShieldTheCarFor10s()
 	{
 		ToRun();
-		ClearTraffic();
-		GameObject powerUp = LayPowerUp("Car_Group4", "BoxingPunchPowerUp");
-		DriveTo(powerUp.transform.position.x, powerUp.transform.position.z);
-		Engine.Frame();
+		PickUp("Car_Group4", "BoxingPunchPowerUp");
 		Assert.True(CarBumperScript.shieldDisplay && GameObject.Find("Glove1").GetComponent<MeshRenderer>().enabled);
 		GameObject enemy = GameObject.FindGameObjectsWithTag("enemyCars").First(e => e.transform.position.z > Car.transform.position.z);
 		DriveTo(enemy.transform.position.x, enemy.transform.position.z);

@@ -136,13 +136,15 @@ public abstract class Play : IDisposable
 			new Vector3(4f, 1.1f, Car.transform.position.z + ahead), Quaternion.identity);
 	}
 
-	protected static GameObject LayPowerUp(string group, string name)
+	// A power-up of a group laid ahead, picked up.
+	protected static void PickUp(string group, string name)
 	{
+		ClearTraffic();
 		Transform laid = Lay(group, 150f).transform;
 		for (int i = 0; i < laid.childCount; i++)
 			if (laid.GetChild(i).name == name)
-				return laid.GetChild(i).gameObject;
-		return null;
+				DriveTo(laid.GetChild(i).position.x, laid.GetChild(i).position.z);
+		Engine.Frame();
 	}
 
 	// Swipes to the lane of x and drives until the car is past z.

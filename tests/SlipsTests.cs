@@ -8,9 +8,7 @@ public class SlipsTests : Play
 	public void TheGameOverRewardCountsEveryCarTheGunBlewUp()
 	{
 		ToRun();
-		ClearTraffic();
-		GameObject powerUp = LayPowerUp("Car_Group3", "GunPowerUp");
-		DriveTo(powerUp.transform.position.x, powerUp.transform.position.z);
+		PickUp("Car_Group3", "GunPowerUp");
 		Lay("Car_Group1", 250f);
 		Until(() => BulletScript.carsBlasted == 2, 8);
 		Engine.Wait(1f);
