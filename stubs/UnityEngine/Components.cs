@@ -288,7 +288,8 @@ namespace UnityEngine
 		{
 			playing = state;
 			playTime = 0f;
-			Engine.animating.Add(this);
+			if (!Engine.animating.Contains(this))
+				Engine.animating.Add(this);
 			Advance(0f);
 			return true;
 		}

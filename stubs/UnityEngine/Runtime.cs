@@ -27,7 +27,10 @@ namespace UnityEngine
 
 		static void Set(string key, object value)
 		{
-			Values[key] = JsonSerializer.SerializeToElement(value);
+			JsonElement old, now = JsonSerializer.SerializeToElement(value);
+			if (Values.TryGetValue(key, out old) && old.GetRawText() == now.GetRawText())
+				return;
+			Values[key] = now;
 			dirty = true;
 		}
 
