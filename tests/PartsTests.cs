@@ -99,6 +99,6 @@ public class PartsTests : Play
 		Engine.Frame();
 		Assert.True(first != null && DontDestroy.request == first);
 		Assert.Same(first, Object.FindObjectOfType<DontDestroy>());
-		Assert.Single(Engine.Log.Where(l => l == "Flurry: session started"));
+		Assert.Single(Engine.Log, l => l == "Flurry: session started");
 	}
 }
