@@ -138,9 +138,9 @@ public static class Program
 		StringBuilder text = new StringBuilder();
 		text.AppendLine("level " + Engine.Level);
 		GameControl game = GameControl.SharedInstance;
-		if (game == null || game.car == null)
+		if (game == null)
 			text.AppendLine("menu: " + UIScript.bttnClicked);
-		else
+		else if (game.car != null)
 		{
 			Vector3 car = game.car.transform.position;
 			text.AppendLine("game: " + GameControl.Button_Clicked + ", space: " + GameControl.SpaceBtnClick);
