@@ -7,13 +7,6 @@ using Xunit;
 // The parts' jobs, P1 to P6.
 public class PartsTests : Play
 {
-	static FlickControl.FlickType Touch(FlickControl flick, float x, float y, TouchPhase phase)
-	{
-		Engine.Touch(new Vector2(x, y), phase);
-		Engine.Frame();
-		return flick.GetFlick();
-	}
-
 	[Fact]
 	public void P1_FlickControlReadsKeysFlicksAndTaps()
 	{

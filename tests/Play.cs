@@ -111,6 +111,14 @@ public abstract class Play : IDisposable
 		Program.Click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
 	}
 
+	// A touch for a frame, and the flick it makes.
+	protected static FlickControl.FlickType Touch(FlickControl flick, float x, float y, TouchPhase phase)
+	{
+		Engine.Touch(new Vector2(x, y), phase);
+		Engine.Frame();
+		return flick.GetFlick();
+	}
+
 	protected static bool Logged(string line)
 	{
 		return Engine.Log.Contains(line);

@@ -124,14 +124,10 @@ public class RulesTests : Play
 
 	static FlickControl.FlickType Flick(FlickControl flick, float dx, float dy, bool keypad = false)
 	{
-		Engine.Touch(new Vector2(300, 300), TouchPhase.Began);
-		Engine.Frame();
-		flick.GetFlick();
+		Touch(flick, 300, 300, TouchPhase.Began);
 		if (keypad)
 			Engine.Press(KeyCode.Keypad4);
-		Engine.Touch(new Vector2(300 + dx, 300 + dy), TouchPhase.Ended);
-		Engine.Frame();
-		return flick.GetFlick();
+		return Touch(flick, 300 + dx, 300 + dy, TouchPhase.Ended);
 	}
 
 	[Fact]
