@@ -403,6 +403,7 @@ public class GameControl : MonoBehaviour
             transform.GetChild(1).audio.clip = null;
             trggrdForCoinsScript.GenerateCoinsInSpace();
             CancelInvoke("delayObstacle");
+            foreach (GameObject meteroid in GameObject.FindGameObjectsWithTag("meteroids")) Destroy(meteroid);
 			Car_Script.walkSpeedCount = 40;
 			ThirdPersonController.walkSpeed = 40f;
 			ThirdPersonController.v = 1f;
@@ -446,6 +447,7 @@ public class GameControl : MonoBehaviour
         GetComponent<SpriteGUI1>().enabled = false;
         car.GetComponent<ThirdPersonController>().enabled = true;
         car.GetComponent<ThirdPersonCamera>().enabled = true;
+        ThirdPersonController.v = 1f;
 		Invoke("generateCubes", 1.0f);
     }
 	
@@ -671,6 +673,7 @@ public class GameControl : MonoBehaviour
                 {
                     List<int> speedDrops = new List<int>() { 10, 20, 30 };
                     Car_Script.walkSpeedCount -= speedDrops[Random.Range(0, speedDrops.Count)];
+                    ThirdPersonController.walkSpeed = Car_Script.walkSpeedCount;
                     Debug.Log("Speed Decreased " + Car_Script.walkSpeedCount);
                 }
                 speedloopOnce = true;
@@ -1629,7 +1632,7 @@ public class GameControl : MonoBehaviour
             generateTrainPosOnce = true;
         }
 		
-        if (CheckPoint_Script.checkPointCount == generateTrainPos && !loopOnce3)
+        if (CheckPoint_Script.checkPointCount >= generateTrainPos && !loopOnce3)
         {
            if (colliderName == "CheckPoint1")
             {	
@@ -2152,6 +2155,7 @@ public class GameControl : MonoBehaviour
 			}
 			else
 			{
+			ThirdPersonController.v = 1f;
 			SpaceBtnClick = SpaceStates.SpaceIngameState;
 			}
             car.GetComponent<Car_Script>().enabled = true;
@@ -2196,6 +2200,9 @@ public class GameControl : MonoBehaviour
 					Destroy(meteroids[i]);
 				}
 				pauseStatus=false;
+				backKeyPress = false;
+				pauseKeyPress = false;
+				onlyonce2 = false;
 				Time.timeScale = 1.0f;
 				GetComponent<SpriteGUI1>().enabled = true;
 				resetGame();
@@ -2250,11 +2257,11 @@ public class GameControl : MonoBehaviour
                 transform.GetChild(0).audio.clip = gameOverAudio;
                 transform.GetChild(0).audio.Play();
             }
-            // Score is 10 per coin plus any bonus. The reward counts 1 per coin, 5 per jump and 10
-            // per car blown up. For example, 40 coins, 2 jumps and 3 kills give 40 + 10 + 30 = 80.
+            // Score is 10 per coin plus the bonus, which is the reward: 1 per coin, 5 per jump and 10
+            // per car blown up. For example, 40 coins, 2 jumps and 3 kills give 400 + 80 = 480.
             coinscore = CoinScript.coinsCount * 10;
+            bonusScore = totalReward = CoinScript.coinsCount + GreenCar.totalJumpCount * 5 + BulletScript.carsBlasted * 10;
             totalScore = coinscore + bonusScore;
-            totalReward = CoinScript.coinsCount + GreenCar.totalJumpCount * 5 + BulletScript.carsBlasted * 10;
             transform.GetChild(1).audio.mute = true;
             transform.GetChild(2).audio.mute = true;
             audioPlayOnce1 = true;

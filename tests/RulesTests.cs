@@ -96,6 +96,7 @@ public class RulesTests : Play
 		}
 		At(-2859f + 250f * 20 + 10f);
 		Assert.InRange(Car_Script.walkSpeedCount, 40, 60);
+		Assert.Equal(Car_Script.walkSpeedCount, ThirdPersonController.walkSpeed);
 	}
 
 	static void Swiped(string direction, float x)
@@ -144,7 +145,7 @@ public class RulesTests : Play
 	}
 
 	[Fact]
-	public void TheGameOverScoresTenPerCoin_AndRewardsACoinAndFivePerJump()
+	public void TheGameOverScoresTenPerCoinPlusTheBonus_ACoinAndFivePerJump()
 	{
 		GameControl game = ToRun();
 		ClearTraffic();
@@ -157,7 +158,8 @@ public class RulesTests : Play
 		DriveTo(aCoin.transform.position.x, aCoin.transform.position.z);
 		Crash();
 		Until(() => GameControl.totalScore > 0, 8);
-		Assert.Equal(CoinScript.coinsCount * 10, GameControl.totalScore);
-		Assert.Equal(CoinScript.coinsCount + 5, GameControl.totalReward);
+		Assert.Equal(CoinScript.coinsCount + 5, GameControl.bonusScore);
+		Assert.Equal(CoinScript.coinsCount * 10 + GameControl.bonusScore, GameControl.totalScore);
+		Assert.Contains(Engine.Gui, r => r.call == "Label" && r.shows == GameControl.bonusScore.ToString());
 	}
 }
