@@ -8,9 +8,10 @@ using UnityEngine;
 
 public static class Scenes
 {
-	// The camera poses of UIScript's main and settings screens.
+	// The camera poses of UIScript's main, settings and credits screens.
 	static readonly Vector3 mainPos = new Vector3(-0.417f, 0.216f, 0.171f), mainRot = new Vector3(5.7f, 97.26f, 0);
 	static readonly Vector3 settingPos = new Vector3(0.055f, 0.044f, -0.25f), settingRot = new Vector3(-10.76f, -10.63f, -0.068f);
+	static readonly Vector3 creditPos = new Vector3(-0.042f, 0.151f, 0.286f), creditRot = new Vector3(18.89f, 169.5f, 0.3119f);
 
 	public static void Install()
 	{
@@ -60,6 +61,18 @@ public static class Scenes
 		return clip;
 	}
 
+	// Curves that carry the camera from one pose to the other over the clip.
+	static void Move(AnimationClip clip, Vector3 fromPos, Vector3 fromRot, Vector3 toPos, Vector3 toRot)
+	{
+		Quaternion from = Quaternion.Euler(fromRot), to = Quaternion.Euler(toRot);
+		float sign = from.x * to.x + from.y * to.y + from.z * to.z + from.w * to.w < 0f ? -1f : 1f;
+		float[] start = { fromPos.x, fromPos.y, fromPos.z, from.x, from.y, from.z, from.w };
+		float[] end = { toPos.x, toPos.y, toPos.z, sign * to.x, sign * to.y, sign * to.z, sign * to.w };
+		string[] properties = { "localPosition.x", "localPosition.y", "localPosition.z", "localRotation.x", "localRotation.y", "localRotation.z", "localRotation.w" };
+		for (int i = 0; i < properties.Length; i++)
+			clip.SetCurve("", typeof(Transform), properties[i], AnimationCurve.Linear(0f, start[i], clip.length, end[i]));
+	}
+
 	// A menu button where the camera, in the given pose, sees it at the GUI point (x, y).
 	static GameObject Button(string name, Vector3 camPos, Vector3 camRot, float x, float y)
 	{
@@ -94,7 +107,10 @@ public static class Scenes
 		cam.AddComponent<UIScript>();
 		cam.AddComponent<AudioSource>();
 		Animation moves = cam.AddComponent<Animation>();
-		foreach (AnimationClip clip in new[] { Clip("SettingsCamera", "SettingsAnimation"), Clip("CreditsCamera", "CreditsAnimation") })
+		AnimationClip toSettings = Clip("SettingsCamera", "SettingsAnimation"), toCredits = Clip("CreditsCamera", "CreditsAnimation");
+		Move(toSettings, mainPos, mainRot, settingPos, settingRot);
+		Move(toCredits, settingPos, settingRot, creditPos, creditRot);
+		foreach (AnimationClip clip in new[] { toSettings, toCredits })
 		{
 			Engine.AddAsset("Animations/" + clip.name, clip);
 			moves.AddClip(clip, clip.name);

@@ -68,6 +68,7 @@ public class CarBumperScript : MonoBehaviour
 			{
 			case "HelicopterPowerUp":
 				Car_Script.helicopterCount = 1;
+				Car_Script.HelicopterFan.enabled = true;
 				break;
 			case "GunPowerUp":
 				Car_Script.GunCount = 1;

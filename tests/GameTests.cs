@@ -148,13 +148,13 @@ public class GameTests : Play
 		Assert.True(Car_Script.helicopterMode);
 		Assert.Equal(1, PlayerPrefs.GetInt("helicopterDetail"));
 		Engine.Wait(4f);
-		Assert.True(Car.transform.position.y > 10f);
+		Assert.True(Car.transform.position.y > 10f && Car_Script.HelicopterFan.enabled);
 		float x = Car.transform.position.x;
 		Program.Run("tilt 1");
 		Engine.Wait(0.3f);
 		Assert.True(Car.transform.position.x > x);
 		Until(() => !Car_Script.helicopterMode, 7);
-		Assert.Equal(4f, Car.transform.position.x);
+		Assert.True(Car.transform.position.x == 4f && !Car_Script.HelicopterFan.enabled);
 		bool hidden = false;
 		Until(() =>
 		{

@@ -77,6 +77,9 @@ public class MenuTests : Play
 			Program.Tap(button);
 			Engine.Wait(2.5f);
 			Assert.Equal(UIScript.uiGameStates.SettingsStates, UIScript.bttnClicked);
+			bool sound = UIScript.internalSound;
+			Program.Tap("SoundNormal");
+			Assert.NotEqual(sound, UIScript.internalSound);
 			Program.Run("key Escape");
 			Engine.Wait(1.2f);
 			Assert.Equal(UIScript.uiGameStates.TempStates, UIScript.bttnClicked);
@@ -101,6 +104,11 @@ public class MenuTests : Play
 		Program.Tap("Credits");
 		Engine.Wait(2.5f);
 		Assert.Equal(UIScript.uiGameStates.CreditsStates, UIScript.bttnClicked);
+		Assert.Equal(0.286f, CameraAt.z, 3);
+		Press("Textures/UI/BackButton");
+		Engine.Wait(1.2f);
+		Assert.Equal(UIScript.uiGameStates.SettingsStates, UIScript.bttnClicked);
+		Assert.Equal(-0.25f, CameraAt.z, 3);
 	}
 
 	[Fact]

@@ -21,11 +21,36 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+		internal readonly Dictionary<string, AnimationCurve> curves = new Dictionary<string, AnimationCurve>();
 		public float length = 1f;
 
 		public void AddEvent(AnimationEvent evt)
 		{
 			events.Add(evt);
+		}
+
+		// A curve of the animated object's own transform: localPosition.x, .y or .z, or
+		// localRotation.x, .y, .z or .w.
+		public void SetCurve(string relativePath, System.Type type, string propertyName, AnimationCurve curve)
+		{
+			curves[propertyName] = curve;
+		}
+	}
+
+	// A straight line between two keys, held at either end.
+	public class AnimationCurve
+	{
+		float timeStart, valueStart, timeEnd, valueEnd;
+
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			return new AnimationCurve { timeStart = timeStart, valueStart = valueStart, timeEnd = timeEnd, valueEnd = valueEnd };
+		}
+
+		public float Evaluate(float time)
+		{
+			float t = Mathf.Clamp((time - timeStart) / (timeEnd - timeStart), 0f, 1f);
+			return valueStart + (valueEnd - valueStart) * t;
 		}
 	}
 

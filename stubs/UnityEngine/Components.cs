@@ -299,11 +299,38 @@ namespace UnityEngine
 			AnimationState state = playing;
 			float from = playTime, to = playTime + delta * state.speed;
 			playTime = to;
+			Sample(state.clip, to);
 			foreach (AnimationEvent e in state.clip.events.ToList())
 				if (delta == 0f ? e.time <= 0f : e.time > from && e.time <= to)
 					go.SendMessage(e.functionName);
 			if (playing == state && playTime >= state.clip.length)
 				playing = null;
+		}
+
+		// The clip's curves set the transform as they stand at this time.
+		void Sample(AnimationClip clip, float time)
+		{
+			if (clip.curves.Count == 0)
+				return;
+			Vector3 p = transform.localPosition;
+			Quaternion r = transform.localRotation;
+			foreach (KeyValuePair<string, AnimationCurve> curve in clip.curves)
+			{
+				float v = curve.Value.Evaluate(time);
+				switch (curve.Key)
+				{
+					case "localPosition.x": p.x = v; break;
+					case "localPosition.y": p.y = v; break;
+					case "localPosition.z": p.z = v; break;
+					case "localRotation.x": r.x = v; break;
+					case "localRotation.y": r.y = v; break;
+					case "localRotation.z": r.z = v; break;
+					case "localRotation.w": r.w = v; break;
+				}
+			}
+			float n = Mathf.Sqrt(r.x * r.x + r.y * r.y + r.z * r.z + r.w * r.w);
+			transform.localPosition = p;
+			transform.localRotation = new Quaternion(r.x / n, r.y / n, r.z / n, r.w / n);
 		}
 
 		internal override Component Copy()
