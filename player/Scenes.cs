@@ -64,10 +64,10 @@ public static class Scenes
 	// Curves that carry the camera from one pose to the other over the clip.
 	static void Move(AnimationClip clip, Vector3 fromPos, Vector3 fromRot, Vector3 toPos, Vector3 toRot)
 	{
-		Quaternion from = Quaternion.Euler(fromRot), to = Quaternion.Euler(toRot);
-		float sign = from.x * to.x + from.y * to.y + from.z * to.z + from.w * to.w < 0f ? -1f : 1f;
+		// Lerp's full way gives the end rotation on the start's side, so the curves take the shorter way.
+		Quaternion from = Quaternion.Euler(fromRot), to = Quaternion.Lerp(from, Quaternion.Euler(toRot), 1f);
 		float[] start = { fromPos.x, fromPos.y, fromPos.z, from.x, from.y, from.z, from.w };
-		float[] end = { toPos.x, toPos.y, toPos.z, sign * to.x, sign * to.y, sign * to.z, sign * to.w };
+		float[] end = { toPos.x, toPos.y, toPos.z, to.x, to.y, to.z, to.w };
 		string[] properties = { "localPosition.x", "localPosition.y", "localPosition.z", "localRotation.x", "localRotation.y", "localRotation.z", "localRotation.w" };
 		for (int i = 0; i < properties.Length; i++)
 			clip.SetCurve("", typeof(Transform), properties[i], AnimationCurve.Linear(0f, start[i], clip.length, end[i]));

@@ -49,7 +49,7 @@ namespace UnityEngine
 
 		public float Evaluate(float time)
 		{
-			float t = Mathf.Clamp((time - timeStart) / (timeEnd - timeStart), 0f, 1f);
+			float t = Mathf.Clamp01((time - timeStart) / (timeEnd - timeStart));
 			return valueStart + (valueEnd - valueStart) * t;
 		}
 	}

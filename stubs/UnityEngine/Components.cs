@@ -328,9 +328,8 @@ namespace UnityEngine
 					case "localRotation.w": r.w = v; break;
 				}
 			}
-			float n = Mathf.Sqrt(r.x * r.x + r.y * r.y + r.z * r.z + r.w * r.w);
 			transform.localPosition = p;
-			transform.localRotation = new Quaternion(r.x / n, r.y / n, r.z / n, r.w / n);
+			transform.localRotation = Quaternion.Normalize(r);
 		}
 
 		internal override Component Copy()

@@ -149,8 +149,12 @@ namespace UnityEngine
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
 			float sign = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0f ? -1f : 1f;
-			Quaternion q = new Quaternion(a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t,
-				a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t);
+			return Normalize(new Quaternion(a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t,
+				a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t));
+		}
+
+		internal static Quaternion Normalize(Quaternion q)
+		{
 			float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
