@@ -51,8 +51,9 @@ public class DummyCarscript : MonoBehaviour
 	public static bool jump;
 	void Awake()
 	{
-		// counter is static, so each new demo car starts from step zero.
+		// counter and counterZero are static, so each new demo car starts from step zero of its first pass.
 		counter =0;
+		counterZero = false;
 	}
 
 		// Use this for initialization

@@ -409,7 +409,7 @@ public class GameControl : MonoBehaviour
 			ThirdPersonController.v = 1f;
             if (!UIScript.backgroundMusic)
                 audio.mute = false;
-            if (UIScript.internalSound)
+            if (!UIScript.internalSound)
             {
 				transform.GetChild(1).audio.clip = null;
                 transform.GetChild(1).audio.mute = false;
@@ -1335,7 +1335,9 @@ public class GameControl : MonoBehaviour
 					_currGamePlayTime = 0f;
                 }
 				
-				_currGamePlayTime += Time.deltaTime;
+				// OnGUI runs for each GUI event, at least twice a frame; play time counts once, at the repaint.
+				if (Event.current.type == EventType.Repaint)
+					_currGamePlayTime += Time.deltaTime;
 				
                 if (tunnel1Rendr.enabled || tunnel2Rendr.enabled || tunnel3Rendr.enabled || tunnel4Rendr.enabled)
                 {

@@ -147,7 +147,7 @@ public class UIScript : MonoBehaviour
 		{
 			// Keys that are missing get a default of 0, so later GetInt calls and other scripts
 			// always find them.
-			if (PlayerPrefs.HasKey ("FirstTimePlayingGame")) {
+			if (!PlayerPrefs.HasKey ("FirstTimePlayingGame")) {
 				PlayerPrefs.SetInt ("FirstTimePlayingGame" , 0);
 			} 
 

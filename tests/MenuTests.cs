@@ -20,12 +20,15 @@ public class MenuTests : Play
 		Start();
 		Assert.Equal(0, PlayerPrefs.GetInt("InternalSound", -1));
 		Assert.Equal(0, PlayerPrefs.GetInt("backgroundMusic", -1));
+		Assert.Equal(0, PlayerPrefs.GetInt("FirstTimePlayingGame", -1));
 		Assert.False(Camera.main.audio.mute);
 
 		PlayerPrefs.SetInt("InternalSound", 1);
 		PlayerPrefs.SetInt("backgroundMusic", 1);
+		PlayerPrefs.SetInt("FirstTimePlayingGame", 1);
 		NewProcess();
 		Start();
+		Assert.Equal(1, PlayerPrefs.GetInt("FirstTimePlayingGame"));
 		Assert.True(UIScript.internalSound && UIScript.backgroundMusic);
 		Assert.True(Camera.main.audio.mute && Camera.main.transform.GetChild(0).audio.mute);
 		Assert.True(GameObject.Find("SoundNormal").transform.GetChild(0).GetComponent<MeshRenderer>().enabled);

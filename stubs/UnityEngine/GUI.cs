@@ -7,6 +7,15 @@ namespace UnityEngine
 {
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
+	public enum EventType { Repaint }
+
+	// The GUI event that OnGUI handles: the stand-in calls OnGUI once a frame, as its repaint.
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
 	public class GUIStyleState
