@@ -466,7 +466,7 @@ public class GameControl : MonoBehaviour
 		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[20].x, LeanTweenManager.SharedInstance.btnRect[20].y,450,85), skipLevelText);
 		// The coin badge image is chosen by coinNo, so only images coin1 to coin5 are ever
 		// requested.
-		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[23].x, LeanTweenManager.SharedInstance.btnRect[23].y,70,35), (Texture)Resources.Load("Textures/UI/coin" + coinNo) as Texture2D);
+		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[23].x, LeanTweenManager.SharedInstance.btnRect[23].y,70,35), Resources.Load("Textures/UI/coin" + coinNo) as Texture2D);
 		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[22].x, LeanTweenManager.SharedInstance.btnRect[22].y,146,46), coinBox);
         if (GUI.Button(new Rect(LeanTweenManager.SharedInstance.btnRect[27].x, LeanTweenManager.SharedInstance.btnRect[27].y, 150, 70), "", restartStyle))
         {
@@ -517,7 +517,7 @@ public class GameControl : MonoBehaviour
 		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[18].x, LeanTweenManager.SharedInstance.btnRect[18].y,600,400), resurrectBg);
 		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[21].x, LeanTweenManager.SharedInstance.btnRect[21].y,336,41), revivelifetext);
 		
-		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[23].x, LeanTweenManager.SharedInstance.btnRect[23].y,70,35), (Texture)Resources.Load("Textures/UI/coin" + valueCount) as Texture2D);
+		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[23].x, LeanTweenManager.SharedInstance.btnRect[23].y,70,35), Resources.Load("Textures/UI/coin" + valueCount) as Texture2D);
 		GUI.DrawTexture(new Rect(LeanTweenManager.SharedInstance.btnRect[22].x, LeanTweenManager.SharedInstance.btnRect[22].y,146,46), coinBox);
 		
 		GUI.Label(new Rect(LeanTweenManager.SharedInstance.btnRect[24].x, LeanTweenManager.SharedInstance.btnRect[24].y,100,100),""+totalcoins,resurrectionTextStyle);
@@ -1185,13 +1185,13 @@ public class GameControl : MonoBehaviour
 
     void loadRenderers()
 	{
-		tunnel1Rendr= tunnel1.GetComponent<MeshRenderer>() as MeshRenderer;
-        tunnel2Rendr = tunnel2.GetComponent<MeshRenderer>() as MeshRenderer;      
-		tunnel3Rendr= tunnel3.GetComponent<MeshRenderer>() as MeshRenderer;
-        tunnel4Rendr = tunnel4.GetComponent<MeshRenderer>() as MeshRenderer;
-        neonTunnel1Rendr=neonTunnel1.GetComponent<MeshRenderer>() as MeshRenderer;
-		spaceTunnel1Box=spaceTunnelCollider1.GetComponent<BoxCollider>()as BoxCollider;
-		spaceTunnel2Box=spaceTunnelCollider2.GetComponent<BoxCollider>()as BoxCollider;
+		tunnel1Rendr= tunnel1.GetComponent<MeshRenderer>();
+        tunnel2Rendr = tunnel2.GetComponent<MeshRenderer>();      
+		tunnel3Rendr= tunnel3.GetComponent<MeshRenderer>();
+        tunnel4Rendr = tunnel4.GetComponent<MeshRenderer>();
+        neonTunnel1Rendr=neonTunnel1.GetComponent<MeshRenderer>();
+		spaceTunnel1Box=spaceTunnelCollider1.GetComponent<BoxCollider>();
+		spaceTunnel2Box=spaceTunnelCollider2.GetComponent<BoxCollider>();
         if (counterZeroValue == 0)
         {
             car2 = GameObject.Find("Car2");
