@@ -2,13 +2,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The game's jobs, G1 to G17, from Play on the menu, driven through the player's commands.
+// The game's jobs, from Play on the menu, driven through the player's commands.
 public class GameTests : Play
 {
 	static GameControl.Game_States State { get { return GameControl.Button_Clicked; } }
 
 	[Fact]
-	public void G1_TheFirstStartShowsTheDemoCar_LaterStartsSkipIt()
+	public void TheFirstStartShowsTheDemoCar_LaterStartsSkipIt()
 	{
 		Start(false);
 		Program.Tap("Play");
@@ -35,7 +35,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G2_TheCountdownAndTheFirstRunsSwipeHintComeBeforeTheRun()
+	public void TheCountdownAndTheFirstRunsSwipeHintComeBeforeTheRun()
 	{
 		PlayerPrefs.SetInt("counterZeroStatus", 1);
 		Start(false);
@@ -48,7 +48,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G3_TheSpeedStepsUp_MilesCount_RoadsLeapfrog_AndPopupsShow()
+	public void TheSpeedStepsUp_MilesCount_RoadsLeapfrog_AndPopupsShow()
 	{
 		GameControl game = ToRun();
 		Engine.Wait(1f);
@@ -75,7 +75,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G4_LanesAndJumpBySwipeAndKeypad()
+	public void LanesAndJumpBySwipeAndKeypad()
 	{
 		ToRun();
 		Turn("left");
@@ -95,7 +95,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G5_CheckpointsBringTraffic_TunnelsBringTrainsAndTheUpsideDownCamera_ThenTheRoadComesBack()
+	public void CheckpointsBringTraffic_TunnelsBringTrainsAndTheUpsideDownCamera_ThenTheRoadComesBack()
 	{
 		GameControl game = ToRun();
 		Until(() =>
@@ -118,7 +118,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G6_CoinsCount_AnACoinCountsThree_AndTheTotalIsSavedAtTheRunsEnd()
+	public void CoinsCount_AnACoinCountsThree_AndTheTotalIsSavedAtTheRunsEnd()
 	{
 		GameControl game = ToRun();
 		ClearTraffic();
@@ -141,7 +141,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G7_TheHelicopterFlies10s_SteersByTilt_ThenBlinks()
+	public void TheHelicopterFlies10s_SteersByTilt_ThenBlinks()
 	{
 		ToRun();
 		PickUp("Car_Group2", "HelicopterPowerUp");
@@ -166,7 +166,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G8_TheGunBlastsCarsIntoTenCoinsFor10s()
+	public void TheGunBlastsCarsIntoTenCoinsFor10s()
 	{
 		ToRun();
 		PickUp("Car_Group3", "GunPowerUp");
@@ -181,7 +181,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G9_TheGlovesShieldTheCarFor10s()
+	public void TheGlovesShieldTheCarFor10s()
 	{
 		ToRun();
 		PickUp("Car_Group4", "BoxingPunchPowerUp");
@@ -208,7 +208,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G10_TheCrashBringsThePoliceSceneAndTheGameOverPanel()
+	public void TheCrashBringsThePoliceSceneAndTheGameOverPanel()
 	{
 		Start();
 		Press("Textures/UI/Icon/leaderBoard");
@@ -231,7 +231,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G11_ARevivePaysAndResumes_NoGoesToTheGameOver()
+	public void ARevivePaysAndResumes_NoGoesToTheGameOver()
 	{
 		PlayerPrefs.SetInt("totalcoins", 350);
 		GameControl game = Crash(ToRun());
@@ -253,7 +253,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G12_RestartAndMenuFromTheGameOver()
+	public void RestartAndMenuFromTheGameOver()
 	{
 		GameControl game = Crash(ToRun());
 		Until(() => Shown("Textures/UI/Restart"), 5);
@@ -271,7 +271,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G13_PauseByButtonBackKeyOrLeaving_ThenContinueRestartOrMenu()
+	public void PauseByButtonBackKeyOrLeaving_ThenContinueRestartOrMenu()
 	{
 		ToRun();
 		Press("Textures/UI/PauseButton");
@@ -300,7 +300,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G14_SpaceHasAsteroidsAndATimer_AHitOffersARestart_AWinLaysCoins()
+	public void SpaceHasAsteroidsAndATimer_AHitOffersARestart_AWinLaysCoins()
 	{
 		GameControl game = ToSpace();
 		Engine.Wait(0.5f);
@@ -324,7 +324,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G15_SnowAndDesertRoadsComeAfterSpace()
+	public void SnowAndDesertRoadsComeAfterSpace()
 	{
 		GameControl game = ToSpace();
 		Until(() =>
@@ -353,7 +353,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G16_AnAchievementPopupShowsOnceForGood()
+	public void AnAchievementPopupShowsOnceForGood()
 	{
 		ToRun();
 		ClearTraffic();
@@ -380,7 +380,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void G17_AdsShowWhereTheCodeShowsThem_NoneOnceRemoved_AndAnalyticsLogEvents()
+	public void AdsShowWhereTheCodeShowsThem_NoneOnceRemoved_AndAnalyticsLogEvents()
 	{
 		ToRun();
 		Press("Textures/UI/PauseButton");

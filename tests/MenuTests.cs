@@ -3,7 +3,7 @@ using Unibill;
 using UnityEngine;
 using Xunit;
 
-// The menu's jobs, M1 to M11, driven through the player's commands.
+// The menu's jobs, driven through the player's commands.
 public class MenuTests : Play
 {
 	static Vector3 CameraAt { get { return Camera.main.transform.position; } }
@@ -15,7 +15,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M1_TheMenuOpensWithTheSavedSoundAndMusic()
+	public void TheMenuOpensWithTheSavedSoundAndMusic()
 	{
 		Start();
 		Assert.Equal(0, PlayerPrefs.GetInt("InternalSound", -1));
@@ -36,7 +36,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M2_SoundGoesOffAndOnAndIsSaved()
+	public void SoundGoesOffAndOnAndIsSaved()
 	{
 		Start();
 		ToSettings();
@@ -49,7 +49,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M3_MusicGoesOffAndOnAndIsSaved()
+	public void MusicGoesOffAndOnAndIsSaved()
 	{
 		Start();
 		ToSettings();
@@ -62,7 +62,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M4_TheSettingsScreenOpensAndGoesBack()
+	public void TheSettingsScreenOpensAndGoesBack()
 	{
 		Start();
 		Vector3 main = CameraAt;
@@ -90,7 +90,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M5_TheCreditsScrollAndGoBackToTheSettings()
+	public void TheCreditsScrollAndGoBackToTheSettings()
 	{
 		Start();
 		ToSettings();
@@ -115,7 +115,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M6_TheLeaderboardSignScreenOpensAndGoesBack()
+	public void TheLeaderboardSignScreenOpensAndGoesBack()
 	{
 		Start();
 		Program.Tap("ledaerboardSign");
@@ -127,7 +127,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M7_TheBackKeyAsksToExit_NoStays_YesQuits()
+	public void TheBackKeyAsksToExit_NoStays_YesQuits()
 	{
 		Start();
 		Program.Run("key Escape");
@@ -142,7 +142,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M8_TheStoreAnswersUnpaid_AndOnlyAPaidPurchaseIsSaved()
+	public void TheStoreAnswersUnpaid_AndOnlyAPaidPurchaseIsSaved()
 	{
 		Start();
 		Press("Textures/UI/Icon/store");
@@ -167,7 +167,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M9_TheLeaderboardAndAchievementButtonsSignInAndShow()
+	public void TheLeaderboardAndAchievementButtonsSignInAndShow()
 	{
 		Start();
 		Press("Textures/UI/Icon/leaderBoard");
@@ -178,7 +178,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M10_FacebookAndMoreGamesOpenTheirLinks()
+	public void FacebookAndMoreGamesOpenTheirLinks()
 	{
 		Start();
 		ToSettings();
@@ -188,7 +188,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M11_PlayAnimatesTheButton_ShowsTheLoader_AndLoadsTheGame()
+	public void PlayAnimatesTheButton_ShowsTheLoader_AndLoadsTheGame()
 	{
 		Start();
 		Program.Tap("Play");

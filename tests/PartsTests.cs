@@ -4,11 +4,11 @@ using CyvoTro.GooglePlayGameServices;
 using UnityEngine;
 using Xunit;
 
-// The parts' jobs, P1 to P6.
+// The parts' jobs.
 public class PartsTests : Play
 {
 	[Fact]
-	public void P1_FlickControlReadsKeysFlicksAndTaps()
+	public void FlickControlReadsKeysFlicksAndTaps()
 	{
 		Start();
 		FlickControl flick = new FlickControl();
@@ -33,7 +33,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void P2_StringsLoseSpecialCharactersAndPassForVariableNames()
+	public void StringsLoseSpecialCharactersAndPassForVariableNames()
 	{
 		Assert.Equal("a_b_c1", "a-b c1".ReplaceSpecialChars("_"));
 		Assert.Equal("abc", "a!b?c".ReplaceSpecialChars());
@@ -43,7 +43,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void P3_PlatformsStoresAndTypesCarryTheirDefineSymbols()
+	public void PlatformsStoresAndTypesCarryTheirDefineSymbols()
 	{
 		Assert.Equal(new[] { "STORE_PLAYSTORE", "STORE_AMAZON", "STORE_OPERA" }, BuildPlatform.Android.Stores.Select(s => s.DefineSymbol));
 		Assert.Equal("STORE_APPSTORE", BuildPlatform.iOS.Stores.Single().DefineSymbol);
@@ -54,7 +54,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void P4_GPGSIdFindsTheIdsOfLeaderboardsAndAchievements()
+	public void GPGSIdFindsTheIdsOfLeaderboardsAndAchievements()
 	{
 		Assert.Equal("YOUR_LEADERBOARD_ID_MILES", GPGSId.GetLeaderboardId(GPGSId.Leaderboard.Miles_LeaderBoard));
 		Assert.Equal("YOUR_ACHIEVEMENT_ID_ORANGE_CARS", GPGSId.GetAchievementId(GPGSId.Achievement.Orange_Cars));
@@ -62,7 +62,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void P5_MouseLookTurnsWithTheMouse_ThePitchWithinItsLimits()
+	public void MouseLookTurnsWithTheMouse_ThePitchWithinItsLimits()
 	{
 		Start();
 		GameObject head = new GameObject("Head");
@@ -84,7 +84,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void P6_DontDestroyKeepsOneInstanceAndStartsTheAnalyticsOnce()
+	public void DontDestroyKeepsOneInstanceAndStartsTheAnalyticsOnce()
 	{
 		Start();
 		DontDestroy first = DontDestroy.request;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The slips of the first commit that gave wrong results (issues 6 and 9): each test failed before its mend.
+// The slips of the first commit that gave wrong results: each test failed before its mend.
 public class SlipsTests : Play
 {
 	[Fact]
